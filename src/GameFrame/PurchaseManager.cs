@@ -55,7 +55,7 @@ namespace GameFrame {
 			DontDestroyOnLoad (gameObject);
 		}
 
-		public void OnPurchaseFailed(Product item, PurchaseFailureReason r){
+		public void OnPurchaseFailed(string info){
 			DoRotate.HideRotate();
 	        skipDelegate =  null;
 		}
