@@ -8,6 +8,8 @@ using System.Linq;
 namespace UnityEngine {
     public static class Engine {
         internal static readonly List<GameObject> roots = new List<GameObject>();
+        /// <summary>The objects at the top of the running hierarchy, scene and kept objects alike.</summary>
+        public static IReadOnlyList<GameObject> rootObjects => roots;
         internal static readonly List<Behaviour> behaviours = new List<Behaviour>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<Invocation> invokes = new List<Invocation>();
@@ -29,14 +31,14 @@ namespace UnityEngine {
                 if (b.enabledCalled && !b.started && !b.destroyed) { b.started = true; b.Message("Start"); }
             foreach (var b in behaviours.ToList())
                 if (b.enabledCalled && b.started && !b.destroyed) b.Message("Update");
-            foreach (var c in coroutines.ToList()) if (!c.done && !c.atEndOfFrame && c.stepFrame < Time.frameCount && c.Ready()) c.Step();
+            foreach (var c in coroutines.ToList()) if (!c.done && !c.atEndOfFrame && c.stepFrame < Time.frameCount && c.Ready()) Guard(c.Step);
             foreach (var i in invokes.ToList()) {
                 if (!invokes.Contains(i) || Time.time < i.next) continue;
                 i.next += i.rate;
                 if (i.owner == null) invokes.Remove(i); else i.owner.Message(i.method);
             }
-            foreach (var hook in frameHooks.ToList()) hook();
-            foreach (var c in coroutines.ToList()) if (!c.done && c.atEndOfFrame) { c.atEndOfFrame = false; c.Step(); }
+            foreach (var hook in frameHooks.ToList()) Guard(hook);
+            foreach (var c in coroutines.ToList()) if (!c.done && c.atEndOfFrame) { c.atEndOfFrame = false; Guard(c.Step); }
             coroutines.RemoveAll(c => c.done);
             while (destroyQueue.Count > 0) {
                 var o = destroyQueue[0];
@@ -50,6 +52,14 @@ namespace UnityEngine {
         /// <summary>Runs frames until the given game time has passed.</summary>
         public static void Run(float seconds, float dt = 1f / 60) {
             for (float t = 0; t < seconds - 1e-4f; t += dt) Tick(dt);
+        }
+
+        /// <summary>As in Unity, an exception in a script is logged and the frame goes on.</summary>
+        internal static void Guard(Action action) {
+            try { action(); } catch (Exception e) {
+                if (e is System.Reflection.TargetInvocationException t && t.InnerException != null) e = t.InnerException;
+                Debug.LogError(e);
+            }
         }
 
         internal static void Register(Behaviour b) {
@@ -147,7 +157,7 @@ namespace UnityEngine {
                     .Where(h => !(h is Behaviour b) || b.isActiveAndEnabled).ToArray();
                 if (handlers.Length == 0) continue;
                 var data = new EventSystems.PointerEventData();
-                foreach (var h in handlers) h.OnPointerClick(data);
+                foreach (var h in handlers) Guard(() => h.OnPointerClick(data));
                 return true;
             }
             return false;
