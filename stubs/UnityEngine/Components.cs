@@ -47,7 +47,7 @@ namespace UnityEngine {
         /// <summary>What was played: the clip, its volume (the source's volume times the scale) and when it starts.</summary>
         public readonly List<(AudioClip clip, float volume, float time)> played = new List<(AudioClip, float, float)>();
 
-        public bool isPlaying => Time.time >= startTime;
+        public bool isPlaying => Time.time >= startTime - 1e-4f;
         public void Play() => PlayDelayed(0);
         public void PlayDelayed(float delay) { startTime = Time.time + delay; played.Add((clip, volume, startTime)); }
         public void Pause() => startTime = float.PositiveInfinity;
