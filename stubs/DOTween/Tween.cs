@@ -57,7 +57,7 @@ namespace DG.Tweening
         {
             if (target == null) { alive = false; TweenManager.Remove(this); return; }
             elapsed += dt;
-            if (loops >= 0 && elapsed >= duration * loops) { Finish(); return; }
+            if (loops >= 0 && elapsed >= duration * loops - 1e-5f) { Finish(); return; } // tolerance: summed frame times
             if (loops < 0 && duration > 0) elapsed %= duration;
             float t = duration > 0 ? (elapsed % duration) / duration : 1f;
             Apply(Evaluate(ease, t));
