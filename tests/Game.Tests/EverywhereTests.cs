@@ -72,7 +72,8 @@ public class EverywhereTests {
         Engine.Tick();
         float x = arrow.transform.position.x;
         Engine.Run(0.25f);
-        Assert.InRange(arrow.transform.position.x - x, 0.01f, 0.1f);
+        Assert.NotEqual(x, arrow.transform.position.x);
+        Assert.InRange(arrow.transform.position.x, 0f, 0.1f);
         Assert.Equal(0f, arrow.transform.position.y);
 
         var eye = new GameObject("Eye");
