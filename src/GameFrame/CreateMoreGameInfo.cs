@@ -41,7 +41,7 @@ namespace GameFrame
             for (int i = 0; i < GetMoreGameInfo.urls.Length; i++)
             {
                 GameObject go = Instantiate(moreGamePre,content,false);
-                // imas needs at least as many entries as urls.
+                // imas has one entry per url (null where the picture failed to load).
                 go.GetComponent<Image>().sprite = GetMoreGameInfo.imas[i];
                 string url = GetMoreGameInfo.urls[i];
                 // Drops the last 6 characters of each URL, so every URL must be at least 6

@@ -38,6 +38,10 @@ namespace GameFrame {
             isFree = true;
         }
 
+        void Start() {
+            CheckInterNet();
+        }
+
         private void Update() {
             // While busy, all pointer input on scene objects is ignored.
             if (UIManager.instance == null || !_isFree) { return; }

@@ -64,8 +64,8 @@ namespace GameFrame {
                 Debug.Log(address);
                 if (ima.error!=null) {
                     Debug.Log(ima.error);
-                    // A failed image is skipped, so imas can be shorter than urls and its indices
-                    // need not line up.
+                    // A failed image leaves a null in its place, so imas keeps in step with urls.
+                    imas.Add(null);
                     continue;
                 }
                 imas.Add(Sprite.Create(ima.texture, new Rect(0, 0, ima.texture.width, ima.texture.height), new Vector2(0.5f,0.5f)));
