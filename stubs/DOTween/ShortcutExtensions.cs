@@ -1,7 +1,6 @@
 // Stand-in for DOTween, written from the calls the game's scripts make (not the real library).
 // Shortcuts: each reads the target's current value now and tweens it to the end value.
 using System;
-using DG.Tweening.Plugins.Options;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -55,28 +54,28 @@ namespace DG.Tweening
 
         // ---- Graphic (Image, Text) and SpriteRenderer colours ----
 
-        public static Tweener DOFade(this Graphic target, float endValue, float duration)
+        public static Tweener DOFade(this Graphic target, float endValue, float duration) =>
+            Fade(target, () => target.color, c => target.color = c, endValue, duration);
+
+        public static Tweener DOColor(this Graphic target, Color endValue, float duration) =>
+            ToColor(target, () => target.color, c => target.color = c, endValue, duration);
+
+        public static Tweener DOFade(this SpriteRenderer target, float endValue, float duration) =>
+            Fade(target, () => target.color, c => target.color = c, endValue, duration);
+
+        public static Tweener DOColor(this SpriteRenderer target, Color endValue, float duration) =>
+            ToColor(target, () => target.color, c => target.color = c, endValue, duration);
+
+        static Tweener Fade(UnityEngine.Object target, Func<Color> get, Action<Color> set, float endValue, float duration)
         {
-            float start = target.color.a;
-            return Make(target, duration, p => { Color c = target.color; c.a = Lerp(start, endValue, p); target.color = c; });
+            float start = get().a;
+            return Make(target, duration, p => { Color c = get(); c.a = Lerp(start, endValue, p); set(c); });
         }
 
-        public static Tweener DOColor(this Graphic target, Color endValue, float duration)
+        static Tweener ToColor(UnityEngine.Object target, Func<Color> get, Action<Color> set, Color endValue, float duration)
         {
-            Color start = target.color;
-            return Make(target, duration, p => target.color = Lerp(start, endValue, p));
-        }
-
-        public static Tweener DOFade(this SpriteRenderer target, float endValue, float duration)
-        {
-            float start = target.color.a;
-            return Make(target, duration, p => { Color c = target.color; c.a = Lerp(start, endValue, p); target.color = c; });
-        }
-
-        public static Tweener DOColor(this SpriteRenderer target, Color endValue, float duration)
-        {
-            Color start = target.color;
-            return Make(target, duration, p => target.color = Lerp(start, endValue, p));
+            Color start = get();
+            return Make(target, duration, p => set(Lerp(start, endValue, p)));
         }
 
         // ---- Text ----
@@ -85,11 +84,7 @@ namespace DG.Tweening
         public static Tweener DOText(this Text target, string endValue, float duration, bool richTextEnabled = true,
             ScrambleMode scrambleMode = ScrambleMode.None, string scrambleChars = null)
         {
-            string end = endValue ?? "";
-            var options = new TextOptions(richTextEnabled);
-            int length = options.VisibleLength(end);
-            return Make(target, duration, p =>
-                target.text = p >= 1f ? end : options.Prefix(end, (int)Math.Clamp(length * p, 0f, length)));
+            return Make(target, duration, p => target.text = endValue.Substring(0, (int)Math.Clamp(endValue.Length * p, 0f, endValue.Length)));
         }
 
         // ---- Killing ----
