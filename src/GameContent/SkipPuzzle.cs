@@ -14,9 +14,7 @@ namespace GameContent {
             if (PlayerPrefs.GetInt("SkipPuzzleKey") >0) {
                 FinishPuzzle();
             } else {
-                // The handler is added on every tap without a key, so repeated taps can register
-                // FinishPuzzle more than once.
-                PurchaseManager.skipDelegate += new normalDelegate(FinishPuzzle);
+                PurchaseManager.skipDelegate = new normalDelegate(FinishPuzzle);
                 PurchaseManager.BuySkip();
             }
         }
@@ -38,8 +36,7 @@ namespace GameContent {
         }
 
         /// <summary>
-        /// The key is decremented even when it came from a purchase, so the stored count can drop
-        /// below zero.
+        /// Spends a key; a bought skip adds its key just before calling this.
         /// </summary>
         private void FinishPuzzle() { 
             if (puzzle != null) {

@@ -29,7 +29,13 @@ namespace GameFrame {
         }
 
         public static void ShowRotate() {
-            
+            if (go == null) {
+                go = Instantiate(Resources.Load<GameObject>("UIRes/Rotate"), null, false);
+                DontDestroyOnLoad(go);
+            }
+            go.SetActive(true);
+            showing = true;
+            endTime = Time.time;
         }
 
         public static void HideRotate() {

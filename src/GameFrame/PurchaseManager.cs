@@ -308,6 +308,9 @@ namespace GameFrame {
 		}
 
 		public static void RestoreProducts(){
+			foreach (var item in SaveBuy.instance.GetBuys ()) {
+				PlayerPrefs.SetInt (item, 6);
+			}
 		}
 
 		public static void GetOtherTips(){
@@ -326,7 +329,9 @@ namespace GameFrame {
 		#region SystemF
 		public void InitPurchase(string productID)
 		{
-			GameObject go = GameObject.Instantiate (Resources.Load<GameObject> ("WX_ZFB_payPanel"), UIManager.instance.totalPanel, false);
+			GameObject panel = GameObject.Find ("/Canvas/Panel");
+			if (panel == null) panel = UIManager.instance.totalPanel.gameObject;
+			GameObject go = GameObject.Instantiate (Resources.Load<GameObject> ("WX_ZFB_payPanel"), panel.transform, false);
 			go.GetComponent<WX_ZFB_payPanel> ().SetpayItem (productID);
 		}
 		#endregion

@@ -118,9 +118,7 @@ namespace GameFrame {
         /// </summary>
         private void UpdateTipsContent() {
             ima_Tips.sprite = Resources.Load<Sprite>("Tips"  + level + "/T" + activeTipsID);
-            // Text is always looked up with level 1, unlike the sprite path, which uses the
-            // current level.
-            string key = new TipsInfo(1, activeTipsID+1, Application.systemLanguage).total;
+            string key = new TipsInfo(level, activeTipsID+1, Application.systemLanguage).total;
             if (ReadXml.tipsAll.ContainsKey(key)) {
                 text_Tips.text = ReadXml.tipsAll[key];
             }else {
