@@ -103,15 +103,19 @@ namespace UnityEngine {
             if (o.destroyed) return;
             if (o is GameObject go) {
                 if (go.activeInHierarchy) Deactivate(go);
-                foreach (Transform child in go.transform) DestroyNow(child.gameObject);
-                foreach (var c in go.components.ToList()) DestroyComponent(c);
-                go.destroyed = true;
+                DestroyTree(go);
                 go.transform.Detach();
             } else if (o is Component c) {
                 if (c is Behaviour b && b.enabledCalled) Disable(b);
                 DestroyComponent(c);
                 c.gameObject.components.Remove(c);
             } else o.destroyed = true;
+        }
+
+        static void DestroyTree(GameObject go) {
+            foreach (var c in go.components.ToList()) DestroyComponent(c);
+            go.destroyed = true;
+            foreach (Transform child in go.transform) DestroyTree(child.gameObject);
         }
 
         static void DestroyComponent(Component c) {
