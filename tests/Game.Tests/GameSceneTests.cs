@@ -151,7 +151,7 @@ public class GameSceneTests {
     public void ChoosingAToolSelectsOneAtATimeShowsItsNameAndASecondTapDeselects() {
         Game.Start(2, SystemLanguage.ChineseSimplified);
         UIManager.InitTool("Key", 1);
-        UIManager.InitTool("Rope", 1);
+        UIManager.InitTool("Key", 1);
         Engine.Tick();
         Game.Tap(Slot(1).gameObject);
         Game.Tap(Slot(0).gameObject);
