@@ -61,9 +61,7 @@ namespace GameContent
                     return;
                 }
 
-                // This reads a UI Image, while ClearInPut and the key tween use a SpriteRenderer;
-                // keys need the component each path reads.
-                var image = keys[i].GetComponent<Image>();
+                var image = keys[i].GetComponent<SpriteRenderer>();
 
                 if(rawColor)
                 {
@@ -81,10 +79,12 @@ namespace GameContent
 
         public void InputAKey(string str)
         {
-            // Input is never trimmed to maxInputLength, so after a wrong prefix only Clear can
-            // make a match possible again, e.g. "12" never becomes "123" correct if the answer is
-            // "23".
+            // Only the last maxInputLength characters are kept, so "12" then "3" matches "23".
             nowKey += str;
+            if (nowKey.Length > maxInputLength)
+            {
+                nowKey = nowKey.Substring(nowKey.Length - maxInputLength);
+            }
             if (showNowText != null)
             {
                 showNowText.text = nowKey;
