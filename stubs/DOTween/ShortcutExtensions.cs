@@ -80,11 +80,17 @@ namespace DG.Tweening
 
         // ---- Text ----
 
-        // Types endValue out: the text shows its first characters, more as the eased progress grows.
+        // Types endValue out over the text shown when it starts: the first characters are the new text's,
+        // more of them as the eased progress grows, and the rest of the old text follows.
         public static Tweener DOText(this Text target, string endValue, float duration, bool richTextEnabled = true,
             ScrambleMode scrambleMode = ScrambleMode.None, string scrambleChars = null)
         {
-            return Make(target, duration, p => target.text = endValue.Substring(0, (int)Math.Clamp(endValue.Length * p, 0f, endValue.Length)));
+            string start = target.text;
+            return Make(target, duration, p =>
+            {
+                int n = (int)Math.Clamp(endValue.Length * p, 0f, endValue.Length);
+                target.text = p >= 1f || start.Length <= n ? endValue.Substring(0, n) : endValue.Substring(0, n) + start.Substring(n);
+            });
         }
 
         // ---- Killing ----

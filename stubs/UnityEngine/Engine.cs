@@ -19,12 +19,15 @@ namespace UnityEngine {
         /// <summary>Where Debug.Log and Application.OpenURL print; the host may capture it.</summary>
         public static System.IO.TextWriter log = Console.Out;
 
+        static double clock;
+
         internal class Invocation { public MonoBehaviour owner; public string method; public float next, rate; }
 
         /// <summary>Runs one frame of dt seconds of game time.</summary>
         public static void Tick(float dt = 1f / 60) {
             Time.deltaTime = dt;
-            Time.time += dt;
+            clock += dt;
+            Time.time = (float)clock;
             Time.frameCount++;
             Input.BeginFrame();
             foreach (var b in behaviours.ToList())

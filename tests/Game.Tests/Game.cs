@@ -15,7 +15,9 @@ static class Game {
 
     [ModuleInitializer]
     internal static void Settings() {
-        Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", Path.Combine(Path.GetTempPath(), "escape-room-tests-" + Environment.ProcessId + ".json"));
+        string prefs = Path.Combine(Path.GetTempPath(), "escape-room-tests-" + Environment.ProcessId + ".json");
+        File.Delete(prefs);
+        Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", prefs);
     }
 
     static Game() {
