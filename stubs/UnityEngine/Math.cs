@@ -8,7 +8,6 @@ namespace UnityEngine {
         public static Vector2 up => new Vector2(0, 1);
         public static Vector2 down => new Vector2(0, -1);
         public static Vector2 left => new Vector2(-1, 0);
-        public static Vector2 zero => new Vector2(0, 0);
         public static bool operator ==(Vector2 a, Vector2 b) => a.x == b.x && a.y == b.y;
         public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
@@ -42,7 +41,6 @@ namespace UnityEngine {
     /// <summary>Rotations about z are all the scripts use; the stand-in keeps the Euler angles.</summary>
     public struct Quaternion {
         internal Vector3 euler;
-        public static Quaternion identity => new Quaternion();
         public static Quaternion Euler(Vector3 e) => new Quaternion { euler = new Vector3(Mathf.Repeat(e.x, 360), Mathf.Repeat(e.y, 360), Mathf.Repeat(e.z, 360)) };
         public static Quaternion Euler(float x, float y, float z) => Euler(new Vector3(x, y, z));
         public Vector3 eulerAngles => euler;
@@ -75,14 +73,9 @@ namespace UnityEngine {
     }
 
     public static class Mathf {
-        public const float PI = MathF.PI;
         public const float Deg2Rad = MathF.PI / 180f;
         public static float Abs(float f) => MathF.Abs(f);
         public static float Atan2(float y, float x) => MathF.Atan2(y, x);
-        public static float Sin(float f) => MathF.Sin(f);
-        public static float Cos(float f) => MathF.Cos(f);
-        public static float Sqrt(float f) => MathF.Sqrt(f);
-        public static float Clamp01(float f) => f < 0 ? 0 : f > 1 ? 1 : f;
         public static float Repeat(float t, float length) => t - MathF.Floor(t / length) * length;
         public static float PingPong(float t, float length) { t = Repeat(t, length * 2); return length - MathF.Abs(t - length); }
     }

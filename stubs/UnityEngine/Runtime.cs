@@ -135,7 +135,6 @@ namespace UnityEngine {
         public static SystemLanguage systemLanguage { get => Engine.language; set => Engine.language = value; }
         public static string version => Engine.version;
         public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
-        public static string dataPath => AppContext.BaseDirectory;
         public static NetworkReachability internetReachability =>
             Engine.httpServer == null ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
         public static int targetFrameRate { get; set; } = -1;

@@ -15,7 +15,6 @@ namespace UnityEngine.Events {
         readonly List<UnityAction> listeners = new List<UnityAction>();
 
         public void AddListener(UnityAction call) => listeners.Add(call);
-        public void RemoveAllListeners() => listeners.Clear();
         public void Invoke() {
             foreach (var (target, method) in persistentCalls.ToList())
                 if (target != null) target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes).Invoke(target, null);
@@ -53,10 +52,9 @@ namespace UnityEngine.UI {
     public class Button : Behaviour, EventSystems.IPointerClickHandler {
         public class ButtonClickedEvent : Events.UnityEvent { }
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
-        public bool interactable = true;
 
         public void OnPointerClick(EventSystems.PointerEventData eventData) {
-            if (interactable && isActiveAndEnabled) onClick.Invoke();
+            if (isActiveAndEnabled) onClick.Invoke();
         }
     }
 }
