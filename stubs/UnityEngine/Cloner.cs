@@ -54,7 +54,7 @@ namespace UnityEngine {
         static GameObject Copy(GameObject src, Transform parent, Dictionary<Object, Object> map, List<(Component, Component)> pairs) {
             var go = new GameObject(src.name, false);
             go.layer = src.layer;
-            typeof(GameObject).GetField("m_IsActive", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(go, src.activeSelf);
+            go.m_IsActive = src.activeSelf;
             map[src] = go;
             foreach (var c in src.components) {
                 if (c.destroyed) continue;

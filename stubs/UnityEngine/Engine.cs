@@ -67,11 +67,18 @@ namespace UnityEngine {
 
         internal static void Register(Behaviour b) {
             behaviours.Add(b);
-            if (b.gameObject.activeInHierarchy) {
-                b.awoken = true;
-                b.Message("Awake");
-                if (b.enabled && b.gameObject.activeInHierarchy && !b.destroyed) Enable(b);
-            }
+            if (b.gameObject.activeInHierarchy) Wake(b);
+        }
+
+        /// <summary>A behaviour on an active object: Awake once, then OnEnable if it is enabled.</summary>
+        static void Wake(Behaviour b) {
+            if (!behaviours.Contains(b)) behaviours.Add(b);
+            if (!b.awoken) { b.awoken = true; b.Message("Awake"); }
+            if (b.enabled && !b.enabledCalled && b.gameObject.activeInHierarchy && !b.destroyed) Enable(b);
+        }
+
+        static void StopCoroutines(Behaviour b) {
+            foreach (var c in coroutines) if (c.owner == b) c.done = true;
         }
 
         internal static void Enable(Behaviour b) { b.enabledCalled = true; b.enabledTime = Time.time; b.Message("OnEnable"); }
@@ -80,19 +87,21 @@ namespace UnityEngine {
         /// <summary>An object became active in the hierarchy: Awake (once) and OnEnable, parents first.</summary>
         internal static void Activate(GameObject go) {
             if (!go.activeInHierarchy) return;
-            foreach (var b in go.components.OfType<Behaviour>().ToList()) {
-                if (b.destroyed || !go.activeInHierarchy) continue;
-                if (!behaviours.Contains(b)) behaviours.Add(b);
-                if (!b.awoken) { b.awoken = true; b.Message("Awake"); }
-                if (b.enabled && !b.enabledCalled && go.activeInHierarchy && !b.destroyed) Enable(b);
-            }
+            foreach (var b in go.components.OfType<Behaviour>().ToList())
+                if (!b.destroyed && go.activeInHierarchy) Wake(b);
             foreach (Transform child in go.transform) if (child.gameObject.activeSelf) Activate(child.gameObject);
+        }
+
+        /// <summary>After a change that may have turned an object on or off in the hierarchy.</summary>
+        internal static void ActiveChanged(GameObject go, bool wasActive) {
+            if (!wasActive && go.activeInHierarchy) Activate(go);
+            else if (wasActive && !go.activeInHierarchy) Deactivate(go);
         }
 
         internal static void Deactivate(GameObject go) {
             foreach (var b in go.components.OfType<Behaviour>().ToList()) {
                 if (b.enabledCalled) Disable(b);
-                foreach (var c in coroutines) if (c.owner == b) c.done = true;
+                StopCoroutines(b);
             }
             foreach (Transform child in go.transform) if (child.gameObject.activeSelf) Deactivate(child.gameObject);
         }
@@ -125,7 +134,7 @@ namespace UnityEngine {
             if (c is Behaviour b) {
                 if (b.awoken) b.Message("OnDestroy");
                 behaviours.Remove(b);
-                foreach (var co in coroutines) if (co.owner == b) co.done = true;
+                StopCoroutines(b);
                 invokes.RemoveAll(i => i.owner == b);
             }
             c.destroyed = true;

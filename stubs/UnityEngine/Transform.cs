@@ -41,8 +41,7 @@ namespace UnityEngine {
             bool before = gameObject.activeInHierarchy;
             SetParentInternal(newParent);
             if (worldPositionStays) { position = world; rotation = rot; }
-            if (!before && gameObject.activeInHierarchy) Engine.Activate(gameObject);
-            else if (before && !gameObject.activeInHierarchy) Engine.Deactivate(gameObject);
+            Engine.ActiveChanged(gameObject, before);
         }
 
         internal void SetParentInternal(Transform newParent) {
