@@ -1,5 +1,5 @@
-// Plays the engine's part: registers the three scenes, starts the game's servers on this machine, runs the frame
-// loop and takes the player's input as typed commands.
+// Plays the engine's part: registers the three scenes, starts the game's servers on this machine (unless offline),
+// runs the frame loop and takes the player's input as typed commands.
 using System;
 using System.IO;
 using System.Linq;
@@ -8,8 +8,9 @@ using UnityEngine.SceneManagement;
 
 static class Program {
     static void Main() {
-        using var server = new GameServer.FileServer(GameServer.FileServer.DefaultRoot);
-        Engine.httpServer = server.Url;
+        // UNITY_OFFLINE=1 starts no server: the game runs as a phone with no network does.
+        using var server = Environment.GetEnvironmentVariable("UNITY_OFFLINE") == "1" ? null : new GameServer.FileServer(GameServer.FileServer.DefaultRoot);
+        Engine.httpServer = server?.Url;
         string scenes = Path.Combine(AppContext.BaseDirectory, "Scenes");
         SceneManager.RegisterScene("MenuScene", Path.Combine(scenes, "MenuScene.scene"));
         SceneManager.RegisterScene("Loading", Path.Combine(scenes, "Loading.scene"));

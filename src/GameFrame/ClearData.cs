@@ -33,8 +33,10 @@ namespace GameFrame
 
         private void Clear()
         {
-            // Wipes every saved key, including the ones recording purchases.
+            // Wipes every saved key but the record of purchases, which is written back.
+            string buys = PlayerPrefs.GetString("SaveBuy");
             PlayerPrefs.DeleteAll();
+            PlayerPrefs.SetString("SaveBuy", buys);
             Steps.ClearSteps();
             // Purchases are written back with the value 6 after the wipe, so bought content stays
             // unlocked.

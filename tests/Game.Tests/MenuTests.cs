@@ -7,16 +7,19 @@ using Xunit;
 /// <summary>Jobs 1, 3 and 6: play, clear data, about us.</summary>
 public class MenuTests {
     [Fact]
-    public void FirstPlayRunsTheIntroWhoseEndLoadsTheGameAndLaterPlaysLoadAtOnce() {
+    public void FirstPlayRunsTheIntroWhoseEndShowsTheTransitionThatLoadsTheGameAndLaterPlaysLoadAtOnce() {
         Game.Start(0);
-        var intro = Game.Find("/Canvas/Intro").GetComponent<Animator>();
         Game.Tap("/Canvas/Panel/MenuP2/PlayButton");
-        Assert.True(intro.enabled);
+        Assert.True(Game.Find("/Canvas/Panel").GetComponent<Animator>().enabled);
         Assert.Null(GameObject.Find("/Canvas/Panel/MenuP2"));
+        Assert.Null(GameObject.Find("/Canvas/Guochang"));
         Assert.Equal("true", PlayerPrefs.GetString("hasStartGame"));
-        Assert.Equal("MenuScene", SceneManager.loadedScene);
 
-        Engine.Run(2f);
+        Engine.Run(1.6f);
+        Assert.NotNull(GameObject.Find("/Canvas/Guochang"));
+        Assert.Null(GameObject.Find("/Canvas/Panel"));
+        Assert.Equal("MenuScene", SceneManager.loadedScene);
+        Engine.Run(1f);
         Assert.Equal("Loading", SceneManager.loadedScene);
         Engine.Run(0.5f);
         Assert.StartsWith("Load", Game.Find("/Canvas/LoadingText").GetComponent<Text>().text);
@@ -26,15 +29,6 @@ public class MenuTests {
         Game.Load(0);
         Game.Tap("/Canvas/Panel/MenuP2/PlayButton");
         Assert.Equal("Loading", SceneManager.loadedScene);
-    }
-
-    [Fact]
-    public void GameStartShowsTheTransitionAndRemovesTheMenu() {
-        Game.Start(0);
-        Menu.instance.GameStart();
-        Engine.Tick();
-        Assert.NotNull(GameObject.Find("/Canvas/Guochang"));
-        Assert.Null(GameObject.Find("/Canvas/Panel"));
     }
 
     [Fact]
@@ -54,6 +48,12 @@ public class MenuTests {
         Assert.Equal(0, PlayerPrefs.GetInt("Counts"));
         Assert.Equal(6, PlayerPrefs.GetInt("TipsG2"));
         Assert.Equal("", PlayerPrefs.GetString("GameSaveData0"));
+
+        // The record of purchases outlives the wipe: after a restart, a second wipe still writes TipsG2 back.
+        Game.Load(0);
+        Game.Tap("/Canvas/Panel/MenuP2/ReStartButton");
+        Game.Tap("/Canvas/Panel/ClearDataPanel(Clone)/YesButton");
+        Assert.Equal(6, PlayerPrefs.GetInt("TipsG2"));
     }
 
     [Theory]
