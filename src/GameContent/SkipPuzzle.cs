@@ -56,9 +56,8 @@ namespace GameContent {
         }
 
         private void CheckShowUp() {
-            // Only puzzles with required steps are polled; the button stays visible and clickable
-            // until those steps are met and the puzzle is unsolved.
-            if (puzzle != null && puzzle.stepsNeed.Count > 0) {
+            // Shown and clickable only while the puzzle's steps are met and it is unsolved.
+            if (puzzle != null) {
                 if ( !Steps.CheckStep(puzzle.stepsNeed) || PlayerPrefs.GetString(puzzle.name + "Puzzle") == "HasSolved") {
                     Renderer[] renderers = GetComponentsInChildren<Renderer>();
                     for (int i = 0; i < renderers.Length; i++) {

@@ -182,6 +182,7 @@ namespace GameFrame
                         cot.DestoryTool();
                     }
                 }
+                GameSave.instance.SaveTools();
             }
             if (action != null) action();
             if (closeScene){

@@ -541,9 +541,9 @@ namespace GameFrame
             else if (sl == SystemLanguage.Chinese)
                 return "第一部分提示";
             else if (sl == SystemLanguage.ChineseTraditional)
-                return "最初の部分のヒント";
+                return "第壹部分提示";
             else if (sl == SystemLanguage.Japanese)
-                return "Skip";
+                return "最初の部分のヒント";
             else
                 return "The first part tips";
         }

@@ -43,10 +43,10 @@ public class EverywhereTests {
     }
 
     [Theory]
-    [InlineData(SystemLanguage.ChineseTraditional, "chinese", "中文", "好的")]
-    [InlineData(SystemLanguage.Japanese, "japanese", "英文", "いい")]
-    [InlineData(SystemLanguage.French, "english", "英文", "Yes")]
-    public void EachLanguageGetsItsTextsObjectsAndPictures(SystemLanguage language, string shown, string picture, string yes) {
+    [InlineData(SystemLanguage.ChineseTraditional, "chinese", "中文", "好的", "第壹部分提示")]
+    [InlineData(SystemLanguage.Japanese, "japanese", "英文", "いい", "最初の部分のヒント")]
+    [InlineData(SystemLanguage.French, "english", "英文", "Yes", "The first part tips")]
+    public void EachLanguageGetsItsTextsObjectsAndPictures(SystemLanguage language, string shown, string picture, string yes, string tips1) {
         Game.Start(2, language);
         var go = new GameObject("Sign");
         var show = go.AddComponent<ShowByLanguage>();
@@ -58,7 +58,7 @@ public class EverywhereTests {
         Engine.Tick();
         Assert.Equal(new[] { shown }, new[] { show.chinese, show.english, show.japanese }.Where(o => o.activeSelf).Select(o => o.name));
         Assert.Equal(picture, image.sprite.name);
-        Assert.Equal(yes, Language.Yes());
+        Assert.Equal((yes, tips1), (Language.Yes(), Language.Tips1()));
     }
 
     [Fact]

@@ -28,6 +28,8 @@ public class PuzzleTests {
     public void ASolveShowsHidesSavesUsesUpToolsAndIsAppliedAgainOnReload() {
         Game.Start(2);
         UIManager.InitTool("Key", 2);
+        GameSave.instance.SaveTools();
+        Engine.Run(0.2f);
         bool acted = false;
         var room = Room("Solve", r => r.GetComponentInChildren<Put>().action = () => acted = true);
         Click(room, "Lever");
@@ -37,6 +39,8 @@ public class PuzzleTests {
         for (int load = 0; load < 2; load++, Reload(), room = Room("Solve"))
             Assert.Equal(new[] { true, false, true, false }, new[] { "Door", "Wall", "Box/Gem", "Lamp" }.Select(p => On(room, p)));
         Assert.False(Collides(room, "Lever"));
+        Game.Load(2);
+        Assert.Null(Slot("Key"));
     }
 
     [Fact]

@@ -203,6 +203,11 @@ public class ShopPayTests {
         Assert.True(room.Find("Clock/ClockReward").gameObject.activeSelf && room.Find("Clock/ClockReward2").gameObject.activeSelf);
         Assert.Equal(6, PlayerPrefs.GetInt("ClockT2"));
         Assert.Equal(0, PlayerPrefs.GetInt("SkipPuzzleKey"));
+
+        // A lock needing no step: its skip hides once it is solved by hand.
+        room.Find("Lock").GetComponent<AbstractPuzzleSolved>().PuzzleSolve();
+        Engine.Run(1f);
+        Assert.False(room.Find("LockSkip").GetComponent<Collider2D>().enabled);
     }
 
     [Fact]
