@@ -75,17 +75,17 @@ namespace GameContent
 
             if (scaleTar != null)
             {
+                // Completing an earlier tween first stops it from leaving scaleTar half moved.
+                scaleTar.DOKill(true);
                 // The layout position is captured before the jump so the tween can fly back to it.
                 Vector3 localRawPos = scaleTar.localPosition;
                 scaleTar.position = transform.position;
                 Vector3 rawScale = scaleTar.localScale;
-                // Killing first stops an earlier tween from leaving scaleTar half moved.
-                scaleTar.DOKill();
                 scaleTar.localScale = Vector3.zero;
                 scaleTar.DOLocalMove(localRawPos, .3f);
                 // OnKill also runs on normal completion, so the final position is restored even if
                 // the tween is cut short.
-                scaleTar.DOScale(1, .3f).OnKill(() =>
+                scaleTar.DOScale(rawScale, .3f).OnKill(() =>
                 {
                     scaleTar.localPosition = localRawPos;
                 });

@@ -77,9 +77,7 @@ namespace GameContent
         {
             if (NowKey == CorrectKey)
             {
-                SoundsManager.PlaySound_OpenDoor();
-
-                // The door sound plays even when missing steps keep the door shut.
+                // Missing steps keep the door shut, and silent.
                 if (stepsNeed.Count > 0)
                 {
                     foreach (var item in stepsNeed)
@@ -90,6 +88,8 @@ namespace GameContent
                         }
                     }
                 }
+
+                SoundsManager.PlaySound_OpenDoor();
 
                 if (!finishContinue)
                 {

@@ -65,8 +65,8 @@ namespace GameContent
             if (a.Length != b.Length) return false;
             for (int i = 0; i < a.Length; i++)
             {
-                // A difference of 360 or more is treated as a match, so 0 and 360 count as equal.
-                if (Mathf.Abs(a[i] - b[i]) > x && Mathf.Abs(a[i] - b[i]) < 360) return false;
+                // Compared round the circle, so 0 and 359.9 count as equal.
+                if (Mathf.Abs(Mathf.DeltaAngle(a[i], b[i])) > x) return false;
             }
             return true;
         }
@@ -76,10 +76,12 @@ namespace GameContent
             if (stepsNeed.Count>0 && !GameFrame.Steps.CheckStep(stepsNeed))return;
             if (correctKeys.Length > 0 && !EqualFloat(correctKeys, nowKeys,x)) {
                 // When pieces can still be turned after a solve, moving away from the answer takes
-                // back the step the solve added.
+                // back the step the solve added and the saved solve, so turning back solves again.
                 if (finishCanRotate && stepsAdd != string.Empty)
                 {
                     GameFrame.Steps.RemoveSteps(stepsAdd);
+                    PlayerPrefs.SetInt(name, 0);
+                    PlayerPrefs.SetString(name + "Puzzle", string.Empty);
                 }
                 return;
             }

@@ -127,14 +127,17 @@ namespace GameFrame
                     //获取当前使用工具，是否能开启对话
                     string name = UIManager.instance.GetCurrentToolName();
                     // A tool is required only when usingNames is non-empty, and one use is taken
-                    // from it before the read-once check.
+                    // from it unless the read-once check below will stop the dialogue.
                     if (!usingNames.Contains(name))
                     {
                         return;
                     }
 
                     //使用工具
-                    UIManager.instance.choosingTool.GetComponent<ClickOnTools>().DecreaseUseTims();
+                    if (!onlyOnce || PlayerPrefs.GetString(gameObject.name + "dialogue") != 5.ToString())
+                    {
+                        UIManager.instance.choosingTool.GetComponent<ClickOnTools>().DecreaseUseTims();
+                    }
                 }
 
 

@@ -15,12 +15,16 @@ namespace GameFrame
         void Start()
         {
             instance = this;
-            // The list is built only if the request has already finished. Otherwise the loading
-            // text stays up.
+            // The list is built at once if the request has already finished. Otherwise the loading
+            // text stays up until it has.
             if (GetMoreGameInfo.requestFinish)
             {
                 Destroy(loading.gameObject);
                 ShowPics();
+            }
+            else
+            {
+                StartCoroutine(WaitForRequest());
             }
             close.onClick.AddListener(delegate
             {

@@ -129,7 +129,7 @@ namespace GameFrame
             else if (sl == SystemLanguage.German)
                 return "Kauf";
             else if (sl == SystemLanguage.Korean)
-                return "복원";
+                return "구매";
             else if (sl == SystemLanguage.French)
                 return "achat";
             else if (sl == SystemLanguage.Japanese)

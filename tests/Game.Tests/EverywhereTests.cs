@@ -43,10 +43,10 @@ public class EverywhereTests {
     }
 
     [Theory]
-    [InlineData(SystemLanguage.ChineseTraditional, "chinese", "中文", "好的", "第壹部分提示")]
-    [InlineData(SystemLanguage.Japanese, "japanese", "英文", "いい", "最初の部分のヒント")]
-    [InlineData(SystemLanguage.French, "english", "英文", "Yes", "The first part tips")]
-    public void EachLanguageGetsItsTextsObjectsAndPictures(SystemLanguage language, string shown, string picture, string yes, string tips1) {
+    [InlineData(SystemLanguage.ChineseTraditional, "chinese", "中文", "好的", "第壹部分提示", "購買")]
+    [InlineData(SystemLanguage.Japanese, "japanese", "英文", "いい", "最初の部分のヒント", "購入")]
+    [InlineData(SystemLanguage.Korean, "english", "英文", "Yes", "The first part tips", "구매")]
+    public void EachLanguageGetsItsTextsObjectsAndPictures(SystemLanguage language, string shown, string picture, string yes, string tips1, string buy) {
         Game.Start(2, language);
         var go = new GameObject("Sign");
         var show = go.AddComponent<ShowByLanguage>();
@@ -58,7 +58,7 @@ public class EverywhereTests {
         Engine.Tick();
         Assert.Equal(new[] { shown }, new[] { show.chinese, show.english, show.japanese }.Where(o => o.activeSelf).Select(o => o.name));
         Assert.Equal(picture, image.sprite.name);
-        Assert.Equal((yes, tips1), (Language.Yes(), Language.Tips1()));
+        Assert.Equal((yes, tips1, buy), (Language.Yes(), Language.Tips1(), Language.GetPurchaseText()));
     }
 
     [Fact]

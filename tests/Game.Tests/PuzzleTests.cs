@@ -143,7 +143,10 @@ public class PuzzleTests {
     [InlineData(true)]
     public void PiecesTurnUntilTheAnglesMatchAndASavedSolveRestoresThem(bool finishCanRotate) {
         Game.Start(2);
-        var room = Room("Rotate", r => r.GetComponent<RotateKeyDoor>().finishCanRotate = finishCanRotate);
+        var room = Room("Rotate", r => {
+            r.GetComponent<RotateKeyDoor>().finishCanRotate = finishCanRotate;
+            r.Find("R2").eulerAngles = new Vector3(0, 0, 269.5f);
+        });
         Click(room, "R1");
         Assert.Equal(90f, room.Find("R1").eulerAngles.z, 1);
         Assert.False(Steps.CheckStep("Rotated"));
@@ -152,6 +155,8 @@ public class PuzzleTests {
         Click(room, "R1");
         Assert.Equal(finishCanRotate ? 180f : 90f, room.Find("R1").eulerAngles.z, 1);
         Assert.Equal(!finishCanRotate, Steps.CheckStep("Rotated"));
+        Click(room, "R1", "R1", "R1");
+        Assert.True(Steps.CheckStep("Rotated"));
         Reload();
         room = Room("Rotate");
         Assert.Equal((90f, 0f), (room.Find("R1").eulerAngles.z, room.Find("R2").eulerAngles.z));
@@ -199,7 +204,7 @@ public class PuzzleTests {
         Click(room, "Inside/Shut");
         Assert.False(On(room, "Inside"));
         Click(room, "Picture");
-        Assert.Equal((true, new Vector3(0, -2, 0), true), (On(room, "Zoom"), room.Find("Zoom").localPosition, Steps.CheckStep("Looked")));
+        Assert.Equal((true, new Vector3(0, -2, 0), new Vector3(2, 2, 1), true), (On(room, "Zoom"), room.Find("Zoom").localPosition, room.Find("Zoom").localScale, Steps.CheckStep("Looked")));
         Game.Tap(At(room, "Zoom"));
         Assert.Null(room.Find("Zoom"));
     }
@@ -279,5 +284,10 @@ public class PuzzleTests {
         Game.Tap(Slot("Key").gameObject);
         Click(room, "Girl");
         Assert.Equal((true, 1), (Mask() != null, Slot("Key").GetComponent<ClickOnTools>().useTimes));
+        Game.Load(2);
+        room = Room("Talk", r => r.GetComponentInChildren<ClickToShowDialogue>().usingNames.Add("Key"));
+        Game.Tap(Slot("Key").gameObject);
+        Click(room, "Girl");
+        Assert.Equal((null, 1), (Mask(), Slot("Key").GetComponent<ClickOnTools>().useTimes));
     }
 }
