@@ -45,9 +45,8 @@ public class DialogueControl:MonoBehaviour,IPointerClickHandler {
             Debug.Log("empty string or order");
             return;
         }
-        Text me = dialogueContent.GetComponent<Text>();
-        me.fontSize = 30;
-        me.font = Resources.Load<Font>("AaWanWan");
+        dialogueContent.fontSize = 30;
+        dialogueContent.font = Resources.Load<Font>("AaWanWan");
 
         rawPositions = new List<Vector3>();
         for (int i = 0; i < characters.Count; i++) {
@@ -66,7 +65,7 @@ public class DialogueControl:MonoBehaviour,IPointerClickHandler {
         GameController.SetBussy();
         speakingIndex = 0;
         dialogueNum = 0;
-        Image contentR = (contentMask.GetComponent<Image>());
+        Image contentR = contentMask.GetComponent<Image>();
         starting = true;
         // The first line starts from OnKill rather than OnComplete, so it also runs if the fade is
         // killed early.

@@ -149,8 +149,7 @@ public class ClickToMove : MonoBehaviour, IClickable
 
     public static void AddClickToMove(GameObject go, MoveToOpen parent, string order)
     {
-        var A = go.AddComponent<ClickToMove>();
-        A.Sets(parent, order);
+        go.AddComponent<ClickToMove>().Sets(parent, order);
     }
 
     public void Sets(MoveToOpen parent, string order)

@@ -25,7 +25,7 @@ public class WX_ZFB_PayManager : MonoBehaviour
         {
             GameObject obj = new GameObject();
             obj.name = "WX_ZFB_PayManager";
-            Instance = obj.AddComponent(typeof(WX_ZFB_PayManager)) as WX_ZFB_PayManager;
+            Instance = obj.AddComponent<WX_ZFB_PayManager>();
         }
         return Instance;
     }

@@ -203,8 +203,7 @@ namespace GameContent
 
         public static void AddClickToInput(InputDoor parent, string representKey, GameObject go, Color nomalC, Color choosingC)
         {
-            var A = go.AddComponent<ClickToInput>();
-            A.Sets(parent, representKey, nomalC, choosingC);
+            go.AddComponent<ClickToInput>().Sets(parent, representKey, nomalC, choosingC);
         }
 
         public void Pressing(Vector3 inputPosition)

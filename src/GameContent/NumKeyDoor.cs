@@ -126,7 +126,7 @@ namespace GameContent
                         t.text = ChangText(t);
                         // The paired second text also moves one digit on, so both faces stay in
                         // step.
-                        keys2[index].GetComponent<Text>().text = ChangText(keys2[index].GetComponent<Text>());
+                        keys2[index].text = ChangText(keys2[index]);
                         rotatingTar.position = rawPos;
                         t.raycastTarget = true;
                         UpdateNowKey();
@@ -190,8 +190,7 @@ namespace GameContent
 
         public static void AddClickToChangeNum(GameObject go, NumKeyDoor parent)
         {
-            var A = go.AddComponent<ClickToChangeNum>();
-            A.parent = parent;
+            go.AddComponent<ClickToChangeNum>().parent = parent;
         }
 
         public void OnPointerClick(PointerEventData eventData)
@@ -218,8 +217,7 @@ namespace GameContent
 
         public static void AddClickToChangeText(GameObject go, NumKeyDoor parent, List<string> strs)
         {
-            var A = go.AddComponent<ClickToChangeText>();
-            A.Sets(parent, strs);
+            go.AddComponent<ClickToChangeText>().Sets(parent, strs);
         }
 
         public void OnPointerClick(PointerEventData eventData)

@@ -162,7 +162,7 @@ namespace GameFrame {
         /// splits this on '/', so neither part may contain '/'.
         /// </summary>
         public static GameObject LoadMain(string folderPath,string loadName) {
-            GameObject me = (GameObject)Instantiate(Resources.Load<GameObject>(folderPath + "/" + loadName), gameController.mainRoot, false);
+            GameObject me = Instantiate(Resources.Load<GameObject>(folderPath + "/" + loadName), gameController.mainRoot, false);
             me.name = loadName;
             // Applies the saved show/hide states to the new scene's children.
             GameSave.OpenHideObjs(me.transform);
@@ -179,7 +179,7 @@ namespace GameFrame {
             }
             // A missing resource is logged, but Instantiate still runs with a null argument and
             // throws.
-            GameObject me= (GameObject)Instantiate(load, gameController.secondaryRoot, false);
+            GameObject me= Instantiate(load, gameController.secondaryRoot, false);
             me.SetActive(true);
             me.name = loadName;
             GameSave.OpenHideObjs(me.transform);

@@ -424,7 +424,7 @@ namespace GameFrame {
 		/// <value>The total.</value>
 		public string total{
 			get{ 
-				return gameID.ToString () + page.ToString () + language;
+				return gameID + page + language;
 			}
 		}
 	}

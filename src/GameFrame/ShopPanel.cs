@@ -46,8 +46,6 @@ namespace GameFrame {
             otherTipsT.text = Language.Tips2();
             otherTipsT2.text = Language.Tips3();
 
-            viewTipsWithGoldText.text = Language.WatchTipsWithCoins();
-
             close.onClick.AddListener(() => {
                 if (UIManager.instance.isFree) {
                     CloseShop();

@@ -434,8 +434,8 @@ namespace GameFrame
             Transform toolInited = InitTool(toolName, useTime, readName);
             GameObject pic = toolInited.Find("ToolPic").gameObject;
 
-            GameObject pic2 = Object.Instantiate(pic.gameObject, instance.totalPanel, false);
-            pic.gameObject.SetActive(false);
+            GameObject pic2 = Object.Instantiate(pic, instance.totalPanel, false);
+            pic.SetActive(false);
             pic2.transform.position = position;
             pic2.transform.DOScale(1.6f, 0.2f).OnComplete(() =>
             {
