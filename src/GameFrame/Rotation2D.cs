@@ -5,7 +5,7 @@ namespace GameFrame {
 		public static float CalculateAngle(Vector2 vector2Zero,Vector2 rawPos, Vector2 tarPos)
 		{
 			//弧度转角度
-			float angle = Mathf.Atan2(tarPos.y - rawPos.y, tarPos.x - rawPos.x)*57.29578f;
+			float angle = Mathf.Atan2(tarPos.y - rawPos.y, tarPos.x - rawPos.x)*Mathf.Rad2Deg;
 			if (vector2Zero == Vector2.up) {
 				angle -= 90;
 			} else if (vector2Zero == Vector2.left) {
@@ -26,7 +26,7 @@ namespace GameFrame {
 		public static void LookAt(Transform rotateTar,Vector3 position,Vector2 head)
 		{
 			float angle = CalculateAngle(head,rotateTar.position, position);
-			rotateTar.transform.localEulerAngles= new Vector3(0f, 0f, angle);
+			rotateTar.localEulerAngles= new Vector3(0f, 0f, angle);
 		}
 	}
 }

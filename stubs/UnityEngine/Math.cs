@@ -74,6 +74,7 @@ namespace UnityEngine {
 
     public static class Mathf {
         public const float Deg2Rad = MathF.PI / 180f;
+        public const float Rad2Deg = 57.29578f;
         public static float Abs(float f) => MathF.Abs(f);
         public static float Atan2(float y, float x) => MathF.Atan2(y, x);
         public static float Repeat(float t, float length) => t - MathF.Floor(t / length) * length;
