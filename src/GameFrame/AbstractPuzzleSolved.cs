@@ -134,9 +134,9 @@ namespace GameFrame
                     Transform go = GameController.gameController.contentRoot.Find(s);
                     if(save) {
                         // For example "Room/Box/Key" is saved under the key "Key".
-                        string[] ss = s.Split('/');
-                        string sss = ss[ss.Length-1];
-                        PlayerPrefs.SetInt(sss,6);
+                        string[] segments = s.Split('/');
+                        string lastSegment = segments[segments.Length-1];
+                        PlayerPrefs.SetInt(lastSegment,6);
                     }
                     if(go!=null) {
                         go.gameObject.SetActive(true);
@@ -147,9 +147,9 @@ namespace GameFrame
                 foreach(var s in closePath) {
                     Transform go = GameController.gameController.contentRoot.Find(s);
                     if(save) {
-                        string[] ss = s.Split('/');
-                        string sss = ss[ss.Length-1];
-                        PlayerPrefs.SetInt(sss,-6);
+                        string[] segments = s.Split('/');
+                        string lastSegment = segments[segments.Length-1];
+                        PlayerPrefs.SetInt(lastSegment,-6);
                     }
                     if(go!=null) {
                         go.gameObject.SetActive(false);
@@ -172,10 +172,10 @@ namespace GameFrame
             }
             if(destoryNames.Count > 0)
             {
-                foreach(var name in destoryNames)
+                foreach(var toolName in destoryNames)
                 {
                     // Tool slots are looked up by name under toolRoot.
-                    Transform t = UIManager.instance.toolRoot.Find(name);
+                    Transform t = UIManager.instance.toolRoot.Find(toolName);
                     if(t!=null)
                     {
                         ClickOnTools cot = t.GetComponent<ClickOnTools>();

@@ -125,16 +125,16 @@ namespace GameFrame
                 if(usingNames.Count>0)
                 {
                     //获取当前使用工具，是否能开启对话
-                    string name = UIManager.instance.GetCurrentToolName();
+                    string toolName = UIManager.instance.GetCurrentToolName();
                     // A tool is required only when usingNames is non-empty, and one use is taken
                     // from it unless the read-once check below will stop the dialogue.
-                    if (!usingNames.Contains(name))
+                    if (!usingNames.Contains(toolName))
                     {
                         return;
                     }
 
                     //使用工具
-                    if (!onlyOnce || PlayerPrefs.GetString(gameObject.name + "dialogue") != 5.ToString())
+                    if (!onlyOnce || PlayerPrefs.GetString(name + "dialogue") != 5.ToString())
                     {
                         UIManager.instance.choosingTool.GetComponent<ClickOnTools>().DecreaseUseTims();
                     }

@@ -9,7 +9,7 @@ namespace GameFrame {
     /// </summary>
     public class DoRotate:MonoBehaviour {
         private Transform tr;
-        private Tweener c;
+        private Tweener colorTween;
 
         private static float endTime;
         private static bool showing;
@@ -17,7 +17,7 @@ namespace GameFrame {
         private void OnEnable() {
             tr = transform.GetChild(0);
             tr.GetComponent<Image>().color = Color.white;
-            c = tr.GetComponent<Image>().DOColor(Color.clear, 1).SetLoops(-1);
+            colorTween = tr.GetComponent<Image>().DOColor(Color.clear, 1).SetLoops(-1);
         }
 
         private void Update() {
@@ -46,7 +46,7 @@ namespace GameFrame {
 
         private void OnDisable() {
             // Without this kill the looping colour tween would keep running on the disabled image.
-            c.Kill();
+            colorTween.Kill();
         }
     }
 }

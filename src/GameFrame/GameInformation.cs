@@ -30,11 +30,11 @@ namespace GameFrame {
             if (gameInformation==null) {
                 DontDestroyOnLoad(this.gameObject);
                 gameInformation = this;
-                StartCoroutine(UploadConfig());
+                StartCoroutine(DownloadConfig());
             }
         }
 
-        IEnumerator UploadConfig() {
+        IEnumerator DownloadConfig() {
             yield return new WaitForEndOfFrame();
             WWW www = new WWW("http://gameinfo.example/getgameinfo.php?gameid=" + switchID);
             yield return www;

@@ -31,12 +31,12 @@ namespace GameFrame {
         void Start() {
             AddSteps();
             InitTools();
-            string str = PlayerPrefs.GetString("SaveScene", string.Empty);
-            if (str != string.Empty) {
-                string[] str2 = str.Split('/');
+            string savedScene = PlayerPrefs.GetString("SaveScene", string.Empty);
+            if (savedScene != string.Empty) {
+                string[] folderAndName = savedScene.Split('/');
                 // Assumes the saved "folder/name" form written by LoadMain; any other form gives
                 // the wrong scene or an out-of-range index.
-                GameController.LoadMain(str2[0],str2[1]);
+                GameController.LoadMain(folderAndName[0],folderAndName[1]);
             } else
                 GameController.LoadMain("K2","K2");
         }
@@ -59,7 +59,7 @@ namespace GameFrame {
             } 
         }
 
-        public void SaveStep(string strs) {
+        public void SaveStep(string step) {
             List<string> steps = new List<string>();
             if (instance.df.finishSteps != null && instance.df.finishSteps.Length > 0) {
                 foreach (string s in instance.df.finishSteps) {
@@ -67,7 +67,7 @@ namespace GameFrame {
                 }
             }
             // Duplicate step names are ignored, so a step is stored only once.
-            if (!steps.Contains(strs)) { steps.Add(strs); }
+            if (!steps.Contains(step)) { steps.Add(step); }
             instance.df.finishSteps = steps.ToArray();
 
             SaveDataToJson();

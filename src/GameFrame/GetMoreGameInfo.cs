@@ -37,19 +37,19 @@ namespace GameFrame {
             }
             Debug.Log(txt.text);
             string[] allStr = txt.text.Split('\n');
-            List<string> lss2 = new List<string>();
-            foreach (string us in allStr) {
-                string res = us.Trim();
+            List<string> otherGames = new List<string>();
+            foreach (string line in allStr) {
+                string res = line.Trim();
                 if (string.IsNullOrEmpty(res)) {
                     continue;
                 }
                 // The last three characters of each line are compared with switchID to drop
                 // this game. Lines shorter than 3 characters throw.
                 if (res.Substring(res.Length - 3, 3) != GameInformation.gameInformation.switchID) {
-                    lss2.Add(res);
+                    otherGames.Add(res);
                 }
             }
-            urls = lss2.ToArray();
+            urls = otherGames.ToArray();
             imas = new List<Sprite>();
             for (int i = 0; i < urls.Length; i++) {
                 // The image name is the single character five places from the end of the line.

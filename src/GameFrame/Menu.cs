@@ -18,10 +18,10 @@ namespace GameFrame
             instance = this;
             Application.targetFrameRate = 60;
             Debug.Log(Application.version);
-            StartCoroutine(UploadConfig());
+            StartCoroutine(DownloadConfig());
         }
 
-        IEnumerator UploadConfig() {
+        IEnumerator DownloadConfig() {
             string random = System.DateTime.Now.ToString("yyyymmddhhmmss");
             string url = "http://203.0.113.10/android_updata/" + GameInformation.gameInformation.switchID + ".txt?v=" + random;
             WWW www = new WWW(url);
@@ -43,9 +43,9 @@ namespace GameFrame
            
         }
 
-        public static void PlayGame(int le) {
+        public static void PlayGame(int level) {
             SoundsManager.PlaySound_Pick();
-            GameController.level = le;
+            GameController.level = level;
             SceneManager.LoadScene(1);
         }
 

@@ -361,17 +361,17 @@ namespace GameFrame {
 			//讀取 xml 檔
 			document.LoadXml (www.text);
 
-			System.Xml.XmlNodeList nodess = null;
+			System.Xml.XmlNodeList rows = null;
 
 			// 選擇 某個表單檔案
 			foreach (System.Xml.XmlNode xe in document.LastChild.ChildNodes) {
 				if (xe.Attributes.Count > 0 && xe.Attributes [0].Value == "Sheet1") {
-					nodess = xe.FirstChild.ChildNodes;
+					rows = xe.FirstChild.ChildNodes;
 				}
 			}
 
-			if (nodess != null) {
-				foreach (System.Xml.XmlNode node in nodess) {
+			if (rows != null) {
+				foreach (System.Xml.XmlNode node in rows) {
 					if (node.ChildNodes.Count < 4)
 						continue;
 					

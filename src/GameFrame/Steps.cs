@@ -22,14 +22,14 @@ namespace GameFrame {
         /// is logged.
         /// </summary>
         public static bool CheckStep(List<string> strs) {
-            bool b = true;
-            foreach (string a in strs) {
-                if (!gameSteps.Contains(a)) {
-                    b = false;
-                    Debug.Log("check: " + a+ "  " + b);
+            bool allReached = true;
+            foreach (string step in strs) {
+                if (!gameSteps.Contains(step)) {
+                    allReached = false;
+                    Debug.Log("check: " + step+ "  " + allReached);
                 }        
             }
-            return b;
+            return allReached;
         }
         public static void ShowSteps() {
             string str = string.Empty;
